@@ -1,0 +1,19 @@
+/*
+ * An empty component: its Start and Update do nothing.
+ */
+using UnityEngine;
+
+public class AdsChartManager : MonoBehaviour
+{
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
