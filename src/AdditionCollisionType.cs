@@ -7,7 +7,8 @@ public class AdditionCollisionType : MonoBehaviour
 {
     public enum CollisonsType
     {
-        samurai
+        samurai,
+        floor
     };
     public CollisonsType type;
 	// Use this for initialization

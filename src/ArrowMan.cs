@@ -20,7 +20,7 @@ public class ArrowMan : EnemyMove
         gameManager = GameObject.Find("GameManager").GetComponent<EnemyRespawn>();
         samurai = GameObject.Find("SamuraiHero").GetComponent<SamuraiMovement>();
         element.onCollision = new OTObject.ObjectDelegate(collision);
-        if (side == Building.Side.left)
+        if (side == Side.left)
         {
             // Negates speed, e.g. 300 becomes 300 - 600 = -300.
             speed -= 2 * speed;

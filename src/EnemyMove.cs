@@ -60,7 +60,7 @@ public class EnemyMove : MonoBehaviour {
 	}
     
     public virtual void collision(OTObject obj) {
-        if (obj.collisionObject.gameObject.GetComponent<AdditionCollisionType>() && obj.collisionObject.gameObject.GetComponent<AdditionCollisionType>().type == AdditionCollisionType.TypeCollision.SamuraiKill) {
+        if (obj.collisionObject.gameObject.GetComponent<AdditionCollisionType>() && obj.collisionObject.gameObject.GetComponent<AdditionCollisionType>().type == AdditionCollisionType.CollisonsType.samurai) {
             this.samurai.setSamuraiHit(this.damage);
             this.element.GetComponent<OTAnimatingSprite>().animationFrameset = this.animatioStrike;
             this.element.GetComponent<OTAnimatingSprite>().PlayOnce();

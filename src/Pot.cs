@@ -44,7 +44,7 @@ public class Pot : MonoBehaviour
 
 	public void collisionTop (OTObject obj)
 	{
-		if (!samurai.shieldActive && obj.collisionObject.gameObject.GetComponent<AdditionCollisionType> () && obj.collisionObject.gameObject.GetComponent<AdditionCollisionType> ().type == AdditionCollisionType.TypeOfCollision.floor) {
+		if (!samurai.shieldActive && obj.collisionObject.gameObject.GetComponent<AdditionCollisionType> () && obj.collisionObject.gameObject.GetComponent<AdditionCollisionType> ().type == AdditionCollisionType.CollisonsType.floor) {
 		
 			if (type == TypeOfPot.noJump)
 				samurai.potNoJump ();

@@ -21,7 +21,7 @@ public class SamuraiMovement : MonoBehaviour {
 	public OTSprite  samuraiCollision;
 	public OTSprite samuraiFoot;
 	public Jump currentJump=Jump.run;
-	public enum Jump{up,down,run,doubleJump,die,died}
+	public enum Jump{up,down,run,doubleJump,die,died,none}
 	public OTSprite progressBarHealth;
 	private float healthProgressX;
 	public float currentHealth=100f;

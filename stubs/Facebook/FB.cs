@@ -1,0 +1,94 @@
+/*
+ * Stand-in for the Facebook SDK and its Graph API (not Facebook's code). There is no network:
+ * the players come from users.json beside the build (or the file FACEBOOK_USERS names). Login
+ * signs in as "me"; /me, /app/scores and POST /me/scores answer from that data, and scores are
+ * kept in memory; an app request is logged. Callbacks run at once.
+ */
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using Facebook;
+
+namespace Facebook
+{
+    public enum HttpMethod { GET, POST }
+    public delegate void InitDelegate();
+    public delegate void HideUnityDelegate(bool isUnityShown);
+    public delegate void FacebookDelegate(FBResult result);
+}
+
+public class FBResult
+{
+    public FBResult(string text, string error) { Text = text; Error = error; }
+    public string Text { get; private set; }
+    public string Error { get; private set; }
+}
+
+public static class FB
+{
+    static JsonNode data;
+
+    public static bool IsLoggedIn { get; private set; }
+    public static string UserId { get; private set; } = "";
+
+    static JsonNode Data
+    {
+        get
+        {
+            string file = Environment.GetEnvironmentVariable("FACEBOOK_USERS") ?? Path.Combine(AppContext.BaseDirectory, "users.json");
+            return data ?? (data = JsonNode.Parse(File.ReadAllText(file)));
+        }
+    }
+
+    static IEnumerable<JsonNode> Users { get { return Data["users"].AsArray(); } }
+
+    public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
+    {
+        onInitComplete();
+    }
+
+    public static void Login(string scope, FacebookDelegate callback)
+    {
+        UserId = (string)Data["me"];
+        IsLoggedIn = true;
+        callback(new FBResult("{\"user_id\":\"" + UserId + "\",\"scope\":\"" + scope + "\"}", null));
+    }
+
+    public static void API(string query, HttpMethod method, FacebookDelegate callback, Dictionary<string, string> formData = null)
+    {
+        JsonNode me = Users.FirstOrDefault(u => (string)u["id"] == UserId);
+        JsonObject answer = null;
+        if (!IsLoggedIn || me == null) { }
+        else if (method == HttpMethod.GET && query.StartsWith("/me?"))
+        {
+            JsonArray friends = new JsonArray(Users.Where(u => u != me).Select(u => (JsonNode)new JsonObject
+            {
+                ["id"] = (string)u["id"], ["first_name"] = (string)u["first_name"], ["picture"] = ""
+            }).ToArray());
+            answer = new JsonObject { ["id"] = UserId, ["first_name"] = (string)me["first_name"], ["friends"] = new JsonObject { ["data"] = friends } };
+        }
+        else if (method == HttpMethod.GET && query == "/app/scores")
+        {
+            answer = new JsonObject { ["data"] = new JsonArray(Users.Where(u => u["score"] != null).OrderByDescending(u => (long)u["score"])
+                .Select(u => (JsonNode)new JsonObject
+                {
+                    ["user"] = new JsonObject { ["id"] = (string)u["id"], ["name"] = (string)u["name"] }, ["score"] = (long)u["score"]
+                }).ToArray()) };
+        }
+        else if (method == HttpMethod.POST && query == "/me/scores")
+        {
+            me["score"] = (long)float.Parse(formData["score"], System.Globalization.CultureInfo.InvariantCulture);
+            answer = new JsonObject { ["success"] = true };
+        }
+        callback(answer == null ? new FBResult("", "cannot answer " + method + " " + query) : new FBResult(answer.ToJsonString(), null));
+    }
+
+    public static void AppRequest(string message, string[] to, string filters, string[] excludeIds, int? maxRecipients,
+        string data, string title, FacebookDelegate callback)
+    {
+        UnityEngine.Debug.Log("app request: " + title + ": " + message + " to " + string.Join(",", to));
+        callback(new FBResult("{\"to\":\"" + string.Join(",", to) + "\"}", null));
+    }
+}
