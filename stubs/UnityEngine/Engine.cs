@@ -159,5 +159,10 @@ namespace UnityEngine
     public static class Resources
     {
         public static void UnloadUnusedAssets() { }
+
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object
+        {
+            return GameObject.all.SelectMany(g => g.components.OfType<T>()).ToArray();
+        }
     }
 }
