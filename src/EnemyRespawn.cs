@@ -674,7 +674,7 @@ public class EnemyRespawn : MonoBehaviour
             Time.timeScale = 1.32f;
         }
 
-        int MaxScore = PlayerPrefs.GetInt("localScore0", 0);
+        int MaxScore = PlayerPrefs.GetInt("localScore1", 0);
         if(MaxScore > 1500 && currentScore < 1000)
         {
             maxSpawnPlayer = 3;           

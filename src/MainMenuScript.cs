@@ -65,6 +65,7 @@ public class MainMenuScript : MonoBehaviour {
 
 
 		buttonForRewardPopUp.onInput = HideRewardPopUp;
+		missionReset.onInput = MissionsReset;
 
 		OTTween tween1 = new OTTween(missionButton, 1f, OTEasing.Linear)
 			.Tween("tintColor", new Color(0.5f, 0.5f, 0.5f), OTEasing.StrongOut)
@@ -86,6 +87,8 @@ public class MainMenuScript : MonoBehaviour {
 		leaderBoradButton.onInput = LeaderBoard;
 		leaderBoradExit.onInput = LeaderBoardExit;
 		LeaderBoards lboard = new LeaderBoards();
+		leaderBoradNames.text = lboard.getLocalLeaderBoard()[0];
+		leaderBoradScores.text = lboard.getLocalLeaderBoard()[1];
 		skillsButton.onInput = Skills;
 		skillsExit.onInput = SkillsExit;
 		
@@ -108,8 +111,8 @@ public class MainMenuScript : MonoBehaviour {
 		}
 		Debug.Log("Do kraja dana: "+(24-DateTime.UtcNow.Hour)+":"+(60- DateTime.UtcNow.Minute)*60+":"+DateTime.UtcNow.Second);
 		seconds = (24 - DateTime.UtcNow.Hour )* 3600;
-		seconds = seconds - (60- DateTime.UtcNow.Minute)*60;
-		seconds =seconds - (60- DateTime.UtcNow.Second);
+		seconds = seconds - DateTime.UtcNow.Minute*60;
+		seconds =seconds - DateTime.UtcNow.Second;
 		var timeSpan = TimeSpan.FromSeconds(seconds);
 		if(PlayerPrefs.GetInt("todayHuntNeededFinished",0)==0)
 		StartCoroutine(hunterCooldown(seconds));
