@@ -401,7 +401,7 @@ static class Scenes
     {
         ElementMove mover = Sprite(name, 800 * index, 150, 806, 200).gameObject.AddComponent<ElementMove>();
         mover.element = mover.GetComponent<OTSprite>();
-        mover.speed = 100;
+        mover.speed = 300;
         mover.side = ElementMove.Side.left;
         mover.finalXCordinate = -1200;
         mover.backToXCordinate = 400;

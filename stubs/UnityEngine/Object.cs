@@ -41,6 +41,8 @@ namespace UnityEngine
             (obj as GameObject ?? ((Component)obj).gameObject).keep = true;
         }
 
+        public override string ToString() { return name + " (" + GetType().Name + ")"; }
+
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
     }
 
