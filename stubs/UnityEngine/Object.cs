@@ -41,7 +41,7 @@ namespace UnityEngine
             (obj as GameObject ?? ((Component)obj).gameObject).keep = true;
         }
 
-        public override string ToString() { return name + " (" + GetType().Name + ")"; }
+        public override string ToString() { return (this is Component c ? c.gameObject.name : name) + " (" + GetType().Name + ")"; }
 
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
     }
