@@ -254,6 +254,7 @@ public class JobTests
     [Fact]
     public void Job21ResumeAfterDeathOnlyWithEnoughCoins()
     {
+        // The death run has no coins: its tap on contine leaves the game-over panel up.
         Assert.StartsWith("active True", Last(Death.Value.Item1, "gameOverPanel"));
         string prefs = NewPrefs(Known + "coins=1000\n");
         string output = RunOn(prefs, ToGame + "wait 25\nshow\ntap contine\nshow gameOverPanel\nshow progressBarHealth\nshow\nwait 1\nshow\n");
@@ -304,13 +305,14 @@ public class JobTests
         System.IO.File.WriteAllText(users, "{\"me\":\"1\",\"users\":[{\"id\":\"1\",\"first_name\":\"Ana\",\"name\":\"Ana A\"}"
             + string.Concat(Enumerable.Range(2, 7).Select(i => ",{\"id\":\"" + i + "\",\"first_name\":\"F" + i + "\",\"name\":\"F" + i + " X\"" + (i < 5 ? ",\"score\":" + i * 10 : "") + "}")) + "]}");
         string prefs = NewPrefs(Today + "\nlocalScore1=5\n");
-        string output = RunOn(prefs, "wait 6.1\ntap loginButton\nshow facebookLoginPopUp\ntap comptetetionButton\nshow\ntap row6Invite\ntap facebookNextButton\nshow\nshow row3\n"
+        string output = RunOn(prefs, "wait 6.1\ntap loginButton\nshow facebookLoginPopUp\ntap comptetetionButton\nshow\nshow row1Invite\nshow row4Invite\ntap row6Invite\ntap facebookNextButton\nshow\nshow row3\n"
             + "tap exitPopUp\nshow competitonPopUp\ntap playButton\ntap goButton\nwait 5.1\nwait 25\ntap home\nwait 0.1\ntap comptetetionButton\nshow\n", "1", users);
         Assert.Equal("Ana", All(output, "facebookName")[0]);
         Assert.StartsWith("active False", Last(output, "facebookLoginPopUp"));
         Assert.Equal(new[] { "F4 X", "F3 X", "F2 X", "Ana", "F5", "F6", "F7", "F8" },
             Enumerable.Range(1, 8).Select(i => All(output, "row" + (i > 6 ? i - 6 : i) + "Name")[i > 6 ? 1 : 0]));
         Assert.Equal("40", All(output, "row1Score")[0]);
+        Assert.Equal(new[] { "active False", "active True" }, new[] { "row1Invite", "row4Invite" }.Select(n => All(output, n)[0].Split(',')[0]));
         Assert.Contains("log: app request: Dragon Of Samurai: Come to play Dragon Of Samurai! to 6", output);
         Assert.StartsWith("active False", All(output, "row3")[0]);
         Assert.StartsWith("active False", Last(output, "competitonPopUp"));
