@@ -146,24 +146,12 @@ static class Scenes
         ItemPreGameShop shop = Script<ItemPreGameShop>("ItemPreGameShop", m.itemPopUp);
         shop.coin = Text("coin", m.itemPopUp);
         shop.goButton = Button("goButton", m.itemPopUp);
-        shop.shield = Button("shield", m.itemPopUp);
-        shop._shieldPrice = Text("_shieldPrice", m.itemPopUp, "" + shop.shieldPrice);
-        shop.shieldCoin = Marks("shieldCoin", m.itemPopUp);
-        shop.jump = Button("jump", m.itemPopUp);
-        shop._jumpPrice = Text("_jumpPrice", m.itemPopUp, "" + shop.jumpPrice);
-        shop.jumpCoin = Marks("jumpCoin", m.itemPopUp);
-        shop.attack = Button("attack", m.itemPopUp);
-        shop._attackPrice = Text("_attackPrice", m.itemPopUp, "" + shop.attackPrice);
-        shop.attackCoin = Marks("attackCoin", m.itemPopUp);
-        shop.dragon = Button("dragon", m.itemPopUp);
-        shop._dragonPrice = Text("_dragonPrice", m.itemPopUp, "" + shop.dragonPrice);
-        shop.dragonCoin = Marks("dragonCoin", m.itemPopUp);
-        shop.noJump = Button("noJump", m.itemPopUp);
-        shop._noJumpPrice = Text("_noJumpPrice", m.itemPopUp, "" + shop.noJumpPrice);
-        shop.noJumpCoin = Marks("noJumpCoin", m.itemPopUp);
-        shop.noAttack = Button("noAttack", m.itemPopUp);
-        shop._noAttackPrice = Text("_noAttackPrice", m.itemPopUp, "" + shop.noAttackPrice);
-        shop.noAttackCoin = Marks("noAttackCoin", m.itemPopUp);
+        shop.shield = Item("shield", shop.shieldPrice, m.itemPopUp, out shop._shieldPrice, out shop.shieldCoin);
+        shop.jump = Item("jump", shop.jumpPrice, m.itemPopUp, out shop._jumpPrice, out shop.jumpCoin);
+        shop.attack = Item("attack", shop.attackPrice, m.itemPopUp, out shop._attackPrice, out shop.attackCoin);
+        shop.dragon = Item("dragon", shop.dragonPrice, m.itemPopUp, out shop._dragonPrice, out shop.dragonCoin);
+        shop.noJump = Item("noJump", shop.noJumpPrice, m.itemPopUp, out shop._noJumpPrice, out shop.noJumpCoin);
+        shop.noAttack = Item("noAttack", shop.noAttackPrice, m.itemPopUp, out shop._noAttackPrice, out shop.noAttackCoin);
 
         SkillControl skills = Script<SkillControl>("SkillControl", m.skillsPanel);
         skills.utilitesMenu = Button("utilitesMenu", m.skillsPanel);
@@ -181,6 +169,14 @@ static class Scenes
         rotation.rotationsElement = new OTSprite[3];
         for (int i = 0; i < 3; i++) rotation.rotationsElement[i] = Sprite("rotationsElement" + (i + 1), 300, 200, 50, 50);
         rotation.rotations = new float[] { 0, 120, 240 };
+    }
+
+    // A shop item: its button, its price text and its five coin marks.
+    static OTSprite Item(string name, int price, Component popUp, out OTTextSprite priceText, out OTSprite[] marks)
+    {
+        priceText = Text("_" + name + "Price", popUp, "" + price);
+        marks = Marks(name + "Coin", popUp);
+        return Button(name, popUp);
     }
 
     static OTSprite Box(BoxSkill.TypeSkill type, int price, Component panel)
