@@ -54,7 +54,7 @@ static class Game
     // The last line that a show printed for NAME, without the name.
     public static string Last(string output, string name)
     {
-        return output.Split('\n').Last(l => l.StartsWith(name + ": ")).Substring(name.Length + 2);
+        return All(output, name).Last();
     }
 
     public static string[] All(string output, string name)

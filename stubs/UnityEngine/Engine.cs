@@ -37,7 +37,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in behaviours.Where(b => b.started)) if (b.Running) b.Send("Update");
             foreach (MonoBehaviour b in behaviours) b.RunCoroutines();
             foreach (MonoBehaviour b in behaviours.Where(b => b.started)) if (b.Running) b.Send("LateUpdate");
-            foreach (Object o in destroyQueue.ToList()) Remove(o as GameObject ?? ((Component)o).gameObject);
+            foreach (Object o in destroyQueue.ToList()) Remove(Object.Holder(o));
             destroyQueue.Clear();
             Time.frameCount++;
             Time.time += Time.deltaTime;

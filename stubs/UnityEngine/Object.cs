@@ -19,7 +19,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            GameObject source = original as GameObject ?? ((Component)original).gameObject;
+            GameObject source = Holder(original);
             GameObject clone = source.CloneObject();
             return original is Component ? (Object)clone.components[source.components.IndexOf((Component)original)] : clone;
         }
@@ -27,7 +27,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             Object clone = Instantiate(original);
-            (clone as GameObject ?? ((Component)clone).gameObject).transform.position = position;
+            Holder(clone).transform.position = position;
             return clone;
         }
 
@@ -38,10 +38,13 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object obj)
         {
-            (obj as GameObject ?? ((Component)obj).gameObject).keep = true;
+            Holder(obj).keep = true;
         }
 
         public override string ToString() { return (this is Component c ? c.gameObject.name : name) + " (" + GetType().Name + ")"; }
+
+        // The GameObject itself, or the one a component sits on.
+        internal static GameObject Holder(Object obj) { return obj as GameObject ?? ((Component)obj).gameObject; }
 
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
     }
