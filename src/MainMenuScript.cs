@@ -100,6 +100,7 @@ public class MainMenuScript : MonoBehaviour {
 										PlayerPrefs.SetString ("lastReward", DateTime.UtcNow.Date.ToString ());
 										Debug.Log ("Upisano Novo Vreme: " + DateTime.UtcNow.Date.ToString ());
 										PlayerPrefs.SetInt ("coins", PlayerPrefs.GetInt ("coins", 0) + 100);
+										coins.text=""+PlayerPrefs.GetInt("coins",0);
 										PlayerPrefs.SetInt ("todayHunt", 0);
 										PlayerPrefs.SetInt ("todayHuntNeededFinished", 0);
 								}
@@ -234,6 +235,7 @@ public class MainMenuScript : MonoBehaviour {
 			PlayerPrefs.SetInt("skill"+BoxSkill.TypeSkill.jump,0);
 			PlayerPrefs.SetInt("skill"+BoxSkill.TypeSkill.potNoAttack,0);
 			PlayerPrefs.SetInt("skill"+BoxSkill.TypeSkill.potNoJump,0);
+			setListOfRecords();
 
 		}	
 	}

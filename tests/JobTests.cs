@@ -35,8 +35,9 @@ public class JobTests
     public void Job03DailyRewardOncePerDay()
     {
         string prefs = NewPrefs("firstPlay=1\ncoins=5\nlastReward=01/01/2020 00:00:00\n");
-        string first = RunOn(prefs, "wait 6.2\nshow rewardPopUp\ntap buttonForRewardPopUp\nshow rewardPopUp\n");
+        string first = RunOn(prefs, "wait 6.2\nshow\nshow rewardPopUp\ntap buttonForRewardPopUp\nshow rewardPopUp\n");
         Assert.Equal(new[] { "active True", "active False" }, All(first, "rewardPopUp").Select(s => s.Substring(0, s.IndexOf(','))));
+        Assert.Equal("105", Last(first, "coins"));
         Assert.Equal("105", Pref(prefs, "coins"));
         string second = RunOn(prefs, "wait 6.2\nshow rewardPopUp\n");
         Assert.StartsWith("active False", Last(second, "rewardPopUp"));
@@ -61,6 +62,7 @@ public class JobTests
         Assert.Equal("MISSION: 1", Last(output, "missionNumber"));
         Assert.Equal("0", Last(output, "coins"));
         Assert.Equal("", Last(output, "leaderBoradScores"));
+        Assert.Equal(new[] { "0", "0" }, new[] { "listOfRecords2", "listOfRecords4" }.Select(n => Last(output, n)));
         Assert.Equal(new[] { "0", "0", "0", "0" }, new[] { "levelMission", "coins", "localScore1", "skilljump" }.Select(k => Pref(prefs, k)));
     }
 

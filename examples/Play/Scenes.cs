@@ -349,7 +349,7 @@ static class Scenes
         }
 
         BackoroundMovement background = Script<BackoroundMovement>("BackoroundMovement");
-        background.floor = new[] { Sprite("floor1", 0, -300, 1985, 80), Sprite("floor2", 1985, -300, 1985, 80) };
+        background.floor = new[] { Sprite("floor1", 0, -259.69f, 1985, 80), Sprite("floor2", 1985, -259.69f, 1985, 80) };
         Sprite("floor", 0, -320, 1985, 40).gameObject.AddComponent<FloorMove>();
         ElementMove first = Mover("element1", 0), second = Mover("element2", 1);
         first.correction = second.element;
