@@ -307,7 +307,7 @@ public class JobTests
         System.IO.File.WriteAllText(users, "{\"me\":\"1\",\"users\":[{\"id\":\"1\",\"first_name\":\"Ana\",\"name\":\"Ana A\"}"
             + string.Concat(Enumerable.Range(2, 7).Select(i => ",{\"id\":\"" + i + "\",\"first_name\":\"F" + i + "\",\"name\":\"F" + i + " X\"" + (i < 5 ? ",\"score\":" + i * 10 : "") + "}")) + "]}");
         string prefs = NewPrefs(Today + "\nlocalScore1=5\n");
-        string output = RunOn(prefs, "wait 6.1\ntap loginButton\nshow facebookLoginPopUp\ntap comptetetionButton\nshow\nshow row1Invite\nshow row4Invite\ntap row6Invite\ntap facebookNextButton\nshow\nshow row3\n"
+        string output = RunOn(prefs, "wait 6.1\ntap loginButton\nwait 0.1\nshow facebookLoginPopUp\ntap comptetetionButton\nshow\nshow row1Invite\nshow row4Invite\ntap row6Invite\ntap facebookNextButton\nshow\nshow row3\n"
             + "tap exitPopUp\nshow competitonPopUp\ntap playButton\ntap goButton\nwait 5.1\nwait 25\ntap home\nwait 0.1\ntap comptetetionButton\nshow\n", "1", users);
         Assert.Equal("Ana", All(output, "facebookName")[0]);
         Assert.StartsWith("active False", Last(output, "facebookLoginPopUp"));
@@ -315,13 +315,15 @@ public class JobTests
             Enumerable.Range(1, 8).Select(i => All(output, "row" + (i > 6 ? i - 6 : i) + "Name")[i > 6 ? 1 : 0]));
         Assert.Equal("40", All(output, "row1Score")[0]);
         Assert.Equal(new[] { "active False", "active True" }, new[] { "row1Invite", "row4Invite" }.Select(n => All(output, n)[0].Split(',')[0]));
-        Assert.Contains("log: app request: Dragon Of Samurai: Come to play Dragon Of Samurai! to 6", output);
+        Assert.EndsWith(" to 6", Last(output, "log: app request"));
         Assert.StartsWith("active False", All(output, "row3")[0]);
         Assert.StartsWith("active False", Last(output, "competitonPopUp"));
         Assert.Contains("log: Upisuje se skor u bazu", output);
         Assert.Equal("Ana A", All(output, "row1Name").Last());
-        string again = RunOn(prefs, "wait 6.2\nshow\n", "1", users);
+        string again = RunOn(prefs, "wait 6.2\ntap comptetetionButton\nshow\ntap facebookNextButton\nshow\n", "1", users);
         Assert.Equal("Ana", Last(again, "facebookName"));
+        Assert.Equal(new[] { "Ana A", "F4 X", "F3 X", "F2 X", "F5", "F6", "F7", "F8" }, again.Split('\n').Where(l => l.StartsWith("row") && l.IndexOf("Name: ") == 4).Select(l => l.Substring(10)));
+        Assert.Equal(Last(output, "row1Score"), All(again, "row1Score")[0]);
         Assert.Equal("", Last(Run("wait 6.1\ntap offlineButton\nwait 0.1\nshow\n"), "facebookName"));
     }
 

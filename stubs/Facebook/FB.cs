@@ -1,8 +1,9 @@
 /*
  * Stand-in for the Facebook SDK and its Graph API (not Facebook's code). There is no network:
- * the players come from users.json beside the build (or the file FACEBOOK_USERS names). Login
- * signs in as "me"; /me, /app/scores and POST /me/scores answer from that data, and scores are
- * kept in memory; an app request is logged. Callbacks run at once.
+ * the players come from users.json beside the build (or the file FACEBOOK_USERS names). Init
+ * completes on the next frame, as the SDK's does later; login signs in as "me"; /me, /app/scores
+ * and POST /me/scores answer from that data, and a posted score is written back to that file; an
+ * app request is logged. The other callbacks run at once.
  */
 using System;
 using System.Collections.Generic;
@@ -33,20 +34,27 @@ public static class FB
     public static bool IsLoggedIn { get; private set; }
     public static string UserId { get; private set; } = "";
 
-    static JsonNode Data
-    {
-        get
-        {
-            string file = Environment.GetEnvironmentVariable("FACEBOOK_USERS") ?? Path.Combine(AppContext.BaseDirectory, "users.json");
-            return data ?? (data = JsonNode.Parse(File.ReadAllText(file)));
-        }
-    }
+    static string UsersFile { get { return Environment.GetEnvironmentVariable("FACEBOOK_USERS") ?? Path.Combine(AppContext.BaseDirectory, "users.json"); } }
+
+    static JsonNode Data { get { return data ?? (data = JsonNode.Parse(File.ReadAllText(UsersFile))); } }
 
     static IEnumerable<JsonNode> Users { get { return Data["users"].AsArray(); } }
 
     public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
     {
-        onInitComplete();
+        new UnityEngine.GameObject("FacebookInit").AddComponent<Initialiser>().onInitComplete = onInitComplete;
+    }
+
+    // Calls back in its first Update, the frame after Init.
+    class Initialiser : UnityEngine.MonoBehaviour
+    {
+        public InitDelegate onInitComplete;
+
+        void Update()
+        {
+            Destroy(gameObject);
+            onInitComplete();
+        }
     }
 
     public static void Login(string scope, FacebookDelegate callback)
@@ -80,6 +88,7 @@ public static class FB
         else if (method == HttpMethod.POST && query == "/me/scores")
         {
             me["score"] = (long)float.Parse(formData["score"], System.Globalization.CultureInfo.InvariantCulture);
+            File.WriteAllText(UsersFile, Data.ToJsonString());
             answer = new JsonObject { ["success"] = true };
         }
         callback(answer == null ? new FBResult("", "cannot answer " + method + " " + query) : new FBResult(answer.ToJsonString(), null));
