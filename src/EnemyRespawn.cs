@@ -179,7 +179,7 @@ public class EnemyRespawn : MonoBehaviour
 
 
         timeleft -= Time.deltaTime;
-        accum += Time.timeScale / Time.deltaTime;
+        accum += 1 / Time.unscaledDeltaTime;
         ++frames;
 
         // Interval ended - update GUI text and start new interval
@@ -373,6 +373,8 @@ public class EnemyRespawn : MonoBehaviour
         if (numForBuilding > 40 && numForBuilding <= 101)
         {
              wouldCreateEnemy = Random.Range(0, 2);
+            if (wouldCreateEnemy == 1)
+            {
                 GameObject building1 = (GameObject)Instantiate(enemyProto, respawnPositionOne, Quaternion.identity);
                 building1.GetComponent<OTAnimatingSprite>().position = respawnPositionOne2d;
                 building1.GetComponent<EnemyMove>().animatioStrike = "EnemyOneStrike2";
@@ -382,6 +384,7 @@ public class EnemyRespawn : MonoBehaviour
                 building1.GetComponent<EnemyMove>().enemyOnBuilding = true;
                 building1.GetComponent<EnemyMove>().moveAnimationsCoefficientDie = -157;
                 building1.GetComponent<OTSprite>().position = new Vector2(building1.GetComponent<OTSprite>().position.x + 1300, building1.GetComponent<OTSprite>().position.y + building1.GetComponent<OTSprite>().size.y + enemyHeight);
+            }
         }
 
     }
@@ -813,7 +816,7 @@ public class EnemyRespawn : MonoBehaviour
     {
         if ((Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetMouseButtonDown(0))
         {
-            for (int j = 0; j < activeGUI.Length - 1; j++)
+            for (int j = 0; j < activeGUI.Length; j++)
             {
                 activeGUI[j].SetActive(true);
             }

@@ -77,10 +77,12 @@ public class FacebookManager : MonoBehaviour {
 		status.text="Logovan!";
 				if (result.Error != null) {
 						status.text="GRESKA!";
+						return;
 				}
 				else if (!FB.IsLoggedIn) 
 				{
 						status.text="Nije logovan";
+						return;
 				}
 				else
 				{
@@ -94,6 +96,7 @@ public class FacebookManager : MonoBehaviour {
 	{
 				if (result.Error != null) {
 						status.text="GRESKA!";
+						return;
 				}
 				else if (!FB.IsLoggedIn) 
 				{
@@ -170,7 +173,7 @@ public class FacebookManager : MonoBehaviour {
 			Dictionary<string, object> dict = Json.Deserialize (leaderboardsScore) as Dictionary<string, object>;
 			object scoresh;
 			List<object> list = new List<object>();
-			if (dict.TryGetValue ("data", out scoresh)) {
+			if (dict != null && dict.TryGetValue ("data", out scoresh)) {
 						list = (List<object>)scoresh;
 				}
 				int count=0;

@@ -48,8 +48,10 @@ public class MainMenuScript : MonoBehaviour {
 	Mission mission;
 	// Use this for initialization
 	void Start () {
-		DontDestroyOnLoad(playHaven);
-		DontDestroyOnLoad(playHavenMoreGame);
+		if (!mainMenuShowen) {
+			DontDestroyOnLoad(playHaven);
+			DontDestroyOnLoad(playHavenMoreGame);
+		}
 		AdvertisementHandler.HideAds();
 		mission= new Mission(PlayerPrefs.GetInt("levelMission",0));
 		coins.text=""+PlayerPrefs.GetInt("coins",0);

@@ -325,7 +325,7 @@ public class Mission{
 			Debug.Log ("Done");
 					isOneMissionComplted = true;	
 				
-			PlayerPrefs.SetInt ("coins", PlayerPrefs.GetInt ("coins", missionRewards [currentLevel]) + missionRewards [currentLevel]);
+			PlayerPrefs.SetInt ("coins", PlayerPrefs.GetInt ("coins", 0) + missionRewards [currentLevel]);
 			PlayerPrefs.SetInt ("levelMission", currentLevel += 1);
 						return true;
 		
@@ -337,7 +337,7 @@ public class Mission{
 			Debug.Log("Done");
 			isOneMissionComplted=true;
 
-			PlayerPrefs.SetInt("coins",PlayerPrefs.GetInt("coins",missionRewards[currentLevel])+missionRewards[currentLevel]);
+			PlayerPrefs.SetInt("coins",PlayerPrefs.GetInt("coins",0)+missionRewards[currentLevel]);
 			PlayerPrefs.SetInt("levelMission",currentLevel+=1);
 					 return true;
 		

@@ -92,7 +92,7 @@ public class SamuraiMovement : MonoBehaviour {
 			shieldSamurai.position = new Vector2 (samurai.position.x - 95, samurai.position.y - 30);
 		}
 
-		if(Input.GetKey(KeyCode.UpArrow)){       //core of jump
+		if(Input.GetKey(KeyCode.UpArrow) && !isEnemyNoJumpActive && currentJump != Jump.die && currentJump != Jump.died){       //core of jump
 			if (currentJump == Jump.up ||
 			    currentJump == Jump.down ||
 			    currentJump == Jump.doubleJump) {
@@ -112,7 +112,9 @@ public class SamuraiMovement : MonoBehaviour {
 				samurai.GetComponent<OTAnimatingSprite> ().animationFrameset = "AnimarionDoubleJump2";
 				samurai.GetComponent<OTAnimatingSprite> ().PlayOnce ();
 			}
+			endOfDoubleJump = samurai.position.y + coeficientOfDoubeJump;
 			currentJump = Jump.doubleJump;
+			isDubleJumpUsed = true;
 		}
 
 		if (Input.GetKeyDown (KeyCode.Space) && !isEnemyNoAttackActive  && isAvailable && !samurai.GetComponent<OTAnimatingSprite> ().animationFrameset.Equals ("AnimarionStrike2")) {
@@ -322,6 +324,8 @@ public class SamuraiMovement : MonoBehaviour {
 		progressBarHealth.size = new Vector2(calculateHealtProgressBar(currentHealth),progressBarHealth.size.y); 
 	}
 	public void stayOnBuilding(){
+		if (currentJump == Jump.die || currentJump == Jump.died)
+			return;
 		currentJump = Jump.run;
 		if(!samurai.GetComponent<OTAnimatingSprite> ().animationFrameset.Equals ("AnimarionStrike2")){
 			isOnBuildings=true;
@@ -404,7 +408,7 @@ public class SamuraiMovement : MonoBehaviour {
 			buttonShield.onAnimationFinish=shieldAvaliableTween;
 		}
 		for(int i=0;i<PlayerPrefs.GetInt("skill"+BoxSkill.TypeSkill.dragon,0);i++){
-			shieldDurations+=2;
+			zmajDurations+=2;
 			buttonZmaj.gameObject.SetActive(true);
 			buttonZmaj.Play();
 			buttonZmaj.onAnimationFinish=zmajAvaliableTween;
@@ -461,7 +465,7 @@ public class SamuraiMovement : MonoBehaviour {
 				zmajAvailable = false;
 				shieldActive=true;
 				zmajSamurai.gameObject.GetComponent<ZmajMovement>().activeZmaj();
-				StartCoroutine (zmajDurationsTimer (shieldDurations));
+				StartCoroutine (zmajDurationsTimer (zmajDurations));
 			}
 		}
 	}

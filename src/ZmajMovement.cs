@@ -43,9 +43,9 @@ public class ZmajMovement : MonoBehaviour {
 				isUp = false;
 			}
 
-			// Past half of yMax (35 by default) the glow is shown; the downward branch never hides
-			// it.
-			if(zmaj.position.y>(yMax/2)){
+			// Past half of yMax (35 by default) the glow is shown, unless disableZmaj has hidden it;
+			// the downward branch never hides it.
+			if(isShowEffect && zmaj.position.y>(yMax/2)){
 				imageEffect.gameObject.SetActive(true);
 			}
 		}else{
@@ -75,12 +75,14 @@ public class ZmajMovement : MonoBehaviour {
 	}
 
 	public void disableZmaj(){
+		isShowEffect = false;
 		imageEffect.gameObject.SetActive (false);
 		zmajFire.gameObject.SetActive (false);
 		zmajCollider.gameObject.SetActive (false);
 	}
 
 	public void activeZmaj(){
+		isShowEffect = true;
 		imageEffect.gameObject.SetActive (true);
 		zmajFire.gameObject.SetActive (true);
 		zmajCollider.gameObject.SetActive (true);

@@ -189,7 +189,7 @@ public class JobTests
     public void Job16PotTakesTheJumpForNineSecondsLessTheSkill()
     {
         string output = Run("wait 6.1\ntap playButton\ntap noJump\ntap noJump\ntap goButton\nwait 5.1\n" + Repeat(Strike + "show\n", 24)
-            + "tap jumpInput\nwait 0.3\nshow SamuraiHero\nwait 7\nshow potEffect\n", Known + "coins=1000\n");
+            + "tap jumpInput\nkey UpArrow\nwait 0.3\nshow SamuraiHero\nwait 7\nshow potEffect\n", Known + "coins=1000\n");
         Assert.Equal("No jump for 7", All(output, "potEffect")[0]);
         Assert.Equal(-183.4f, Box(output, "SamuraiHero")[1]);
         Assert.StartsWith("active False", Last(output, "potEffect"));
@@ -236,7 +236,7 @@ public class JobTests
     static readonly Lazy<(string, string)> Death = new Lazy<(string, string)>(() =>
     {
         string prefs = NewPrefs(Known + "todayHunt=1\nkilledEnemies=4\n");
-        return (RunOn(prefs, ToGame + Repeat(Strike, 12) + "wait 25\nshow\nshow gameOverPanel\nshow SamuraiHero\ntap contine\nshow gameOverPanel\n"), prefs);
+        return (RunOn(prefs, ToGame + Repeat(Strike, 12) + "wait 25\nkey UpArrow\nwait 0.5\nshow\nshow gameOverPanel\nshow SamuraiHero\ntap contine\nshow gameOverPanel\n"), prefs);
     });
 
     [Fact]
@@ -251,6 +251,9 @@ public class JobTests
         Assert.True(kills > 0);
         Assert.Equal(new[] { "" + (1 + kills), "" + (4 + kills) }, new[] { "todayHunt", "killedEnemies" }.Select(k => Pref(prefs, k)));
         Assert.Contains("log: ads shown\nlog: USUB", output);
+        // Hit to death in a jump over a building: the fall goes on onto its roof.
+        string onRoof = Run(ToGame + Repeat("tap jumpInput\nwait 0.6\n", 24) + "tap jumpInput\nwait 0.4\nshow SamuraiHero\n", Known, "6");
+        Assert.EndsWith("frameset AnimarionDie", Last(onRoof, "SamuraiHero"));
     }
 
     [Fact]
@@ -325,6 +328,13 @@ public class JobTests
         Assert.Equal(new[] { "Ana A", "F4 X", "F3 X", "F2 X", "F5", "F6", "F7", "F8" }, again.Split('\n').Where(l => l.StartsWith("row") && l.IndexOf("Name: ") == 4).Select(l => l.Substring(10)));
         Assert.Equal(Last(output, "row1Score"), All(again, "row1Score")[0]);
         Assert.Equal("", Last(Run("wait 6.1\ntap offlineButton\nwait 0.1\nshow\n"), "facebookName"));
+        // A login cancelled (no "me") stores nothing; a failed profile request shows its error.
+        string cancelled = NewPrefs(), unlisted = System.IO.Path.GetTempFileName();
+        System.IO.File.WriteAllText(users, "{\"users\":[]}");
+        System.IO.File.WriteAllText(unlisted, "{\"me\":\"9\",\"users\":[]}");
+        Assert.EndsWith("tapped loginButton\nwaited 0.1 s\n", RunOn(cancelled, "wait 6.1\ntap loginButton\nwait 0.1\n", "1", users));
+        Assert.Null(Pref(cancelled, "facebookInit"));
+        Assert.Equal("GRESKA!", Last(Run("wait 6.1\ntap loginButton\nwait 0.1\nshow\n", "", "1", unlisted), "status"));
     }
 
     [Fact]

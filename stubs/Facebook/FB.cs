@@ -1,9 +1,10 @@
 /*
  * Stand-in for the Facebook SDK and its Graph API (not Facebook's code). There is no network:
  * the players come from users.json beside the build (or the file FACEBOOK_USERS names). Init
- * completes on the next frame, as the SDK's does later; login signs in as "me"; /me, /app/scores
- * and POST /me/scores answer from that data, and a posted score is written back to that file; an
- * app request is logged. The other callbacks run at once.
+ * completes on the next frame, as the SDK's does later; login signs in as "me" (a file with no
+ * "me" stands for a cancelled login); /me, /app/scores and POST /me/scores answer from that data,
+ * and a posted score is written back to that file; an app request is logged. The other callbacks
+ * run at once.
  */
 using System;
 using System.Collections.Generic;
@@ -59,9 +60,9 @@ public static class FB
 
     public static void Login(string scope, FacebookDelegate callback)
     {
-        UserId = (string)Data["me"];
-        IsLoggedIn = true;
-        callback(new FBResult("{\"user_id\":\"" + UserId + "\",\"scope\":\"" + scope + "\"}", null));
+        UserId = (string)Data["me"] ?? "";
+        IsLoggedIn = UserId != "";
+        callback(IsLoggedIn ? new FBResult("{\"user_id\":\"" + UserId + "\",\"scope\":\"" + scope + "\"}", null) : new FBResult("", "login cancelled"));
     }
 
     public static void API(string query, HttpMethod method, FacebookDelegate callback, Dictionary<string, string> formData = null)

@@ -67,6 +67,7 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime { get { return timeScale / 60f; } }
+        public static float unscaledDeltaTime { get { return 1 / 60f; } }
         public static float time { get; internal set; }
         public static float timeSinceLevelLoad { get; internal set; }
         internal static int frameCount;
