@@ -188,7 +188,7 @@ public class EnemyRespawn : MonoBehaviour
             // display two fractional digits (f2 format)
             float fps = accum / frames;
             string format = System.String.Format("{0:F2} FPS", fps);
-            fpss.text = "" + format;
+            fpss.text = format;
             timeleft = updateInterval;
             accum = 0.0f;
             frames = 0;
@@ -223,7 +223,7 @@ public class EnemyRespawn : MonoBehaviour
         calculateEnemyRespawnHierarchy();
 
         timer = Time.time;
-        float random = Random.Range(0, maxSpawnPlayer);
+        int random = Random.Range(0, maxSpawnPlayer);
         if (random == 0)
         {
             respawnEnemyOne();

@@ -169,18 +169,16 @@ public class FacebookManager : MonoBehaviour {
 
 	void Leaderboards( FBResult fbres)
 	{
-			string leaderboardsScore = (string) fbres.Text;
-			Dictionary<string, object> dict = Json.Deserialize (leaderboardsScore) as Dictionary<string, object>;
+			Dictionary<string, object> dict = Json.Deserialize (fbres.Text) as Dictionary<string, object>;
 			object scoresh;
 			List<object> list = new List<object>();
 			if (dict != null && dict.TryGetValue ("data", out scoresh)) {
 						list = (List<object>)scoresh;
 				}
-				int count=0;
 
 		Debug.Log ("Duzina liste: " + list.ToString());
 			foreach (object score in list)
-			{	count ++;
+			{
 					Dictionary<string, object> scorea = (Dictionary<string, object>) score;
 					
 					Dictionary<string, object> user = (Dictionary<string, object>) scorea["user"];
@@ -221,13 +219,7 @@ public class FacebookManager : MonoBehaviour {
 					}
 
 			}
-			float rezultat =100;
-			Dictionary<string, string> query = new Dictionary<string,string>() {
-				{"score",rezultat.ToString()}
-			};
-
 			int ii = 0;
-			int j =0;
 				foreach(string id in this.allUsersID)
 				{
 					// ako nisi igrao algoritam
@@ -238,7 +230,7 @@ public class FacebookManager : MonoBehaviour {
 						continue;
 					}
 					FacebookUser fuu = new FacebookUser();
-					fuu.setParameter(allUsersName[ii].ToString(),string.Empty,id);
+					fuu.setParameter(allUsersName[ii],string.Empty,id);
 					finalyUser.Add(fuu);
 					ii++;
 				}

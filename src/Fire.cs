@@ -13,7 +13,7 @@ public class Fire : EnemyMove {
 	}
 	public override void collision(OTObject obj) {
 		if(obj.collisionObject.gameObject.GetComponent<AdditionCollisionType>() && 
-		   (int)obj.collisionObject.gameObject.GetComponent<AdditionCollisionType>().type == (int)AdditionCollisionType.CollisonsType.samurai )
+		   obj.collisionObject.gameObject.GetComponent<AdditionCollisionType>().type == AdditionCollisionType.CollisonsType.samurai )
 		{
 			samurai.setSamuraiHit(damage);
 			element.position = new Vector2(element.position.x-moveAnimationsCoefficient,element.position.y);

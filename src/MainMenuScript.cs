@@ -69,7 +69,7 @@ public class MainMenuScript : MonoBehaviour {
 		buttonForRewardPopUp.onInput = HideRewardPopUp;
 		missionReset.onInput = MissionsReset;
 
-		OTTween tween1 = new OTTween(missionButton, 1f, OTEasing.Linear)
+		new OTTween(missionButton, 1f, OTEasing.Linear)
 			.Tween("tintColor", new Color(0.5f, 0.5f, 0.5f), OTEasing.StrongOut)
 				.PingPong().Loop();
 
