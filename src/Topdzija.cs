@@ -21,8 +21,8 @@ public class Topdzija : EnemyMove {
 		element.onCollision = collision;
 
 		
-		if (side==0) {
-			// This negates speed, so 3 becomes -3, reversing direction when side is 0.
+		if (side==Side.left) {
+			// This negates speed, so 3 becomes -3, reversing direction on the left side.
 			speed -=2 * speed;		
 		} 
 		StartCoroutine (instanitateBullet(0.6f));
