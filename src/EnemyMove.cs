@@ -92,8 +92,8 @@ public class EnemyMove : MonoBehaviour {
         }
         Destroy(this.gameObject);
     }
-    public void destroyAnim(OTObject tween) {
-        Destroy(tween.gameObject);
+    public void destroyAnim(OTObject obj) {
+        Destroy(obj.gameObject);
     }
     
     

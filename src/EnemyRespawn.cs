@@ -83,7 +83,7 @@ public class EnemyRespawn : MonoBehaviour
 
     public GameObject[] activeGUI;
 
-    private int maxSpawnPlayer;
+    private int maxSpawnEnemy;
     private float timer = 0;
     private int currentScore = 0;
     private float timerBuilding = 0;
@@ -196,7 +196,7 @@ public class EnemyRespawn : MonoBehaviour
 
 		if((Time.time - timer > cooldown))
 		{
-			spawnPlayer();
+			spawnEnemy();
 		}
 		if((Time.time - timerBuilding > cooldownBuilding))
 		{
@@ -218,12 +218,12 @@ public class EnemyRespawn : MonoBehaviour
         }
 	}
 
-    void spawnPlayer()
+    void spawnEnemy()
     {
         calculateEnemyRespawnHierarchy();
 
         timer = Time.time;
-        int random = Random.Range(0, maxSpawnPlayer);
+        int random = Random.Range(0, maxSpawnEnemy);
         if (random == 0)
         {
             respawnEnemyOne();
@@ -352,21 +352,21 @@ public class EnemyRespawn : MonoBehaviour
         int wouldCreateEnemy = Random.Range(0, 2);
         if (wouldCreateEnemy == 1)
         {
-            GameObject building1 = (GameObject)Instantiate(enemyProto, respawnPositionOne, Quaternion.identity);
-            building1.GetComponent<OTAnimatingSprite>().position = respawnPositionOne2d;
-            building1.GetComponent<EnemyMove>().animatioStrike = "EnemyOneStrike2";
-            building1.GetComponent<EnemyMove>().animationDie = "EnemyDie2";
-            building1.GetComponent<EnemyMove>().enabled = true;
-            building1.GetComponent<EnemyMove>().isNeedAnimationsMove = false;
-            building1.GetComponent<EnemyMove>().moveAnimationsCoefficientDie = -157;
-            building1.GetComponent<EnemyMove>().enemyOnBuilding = true;
+            GameObject neprijatelj = (GameObject)Instantiate(enemyProto, respawnPositionOne, Quaternion.identity);
+            neprijatelj.GetComponent<OTAnimatingSprite>().position = respawnPositionOne2d;
+            neprijatelj.GetComponent<EnemyMove>().animatioStrike = "EnemyOneStrike2";
+            neprijatelj.GetComponent<EnemyMove>().animationDie = "EnemyDie2";
+            neprijatelj.GetComponent<EnemyMove>().enabled = true;
+            neprijatelj.GetComponent<EnemyMove>().isNeedAnimationsMove = false;
+            neprijatelj.GetComponent<EnemyMove>().moveAnimationsCoefficientDie = -157;
+            neprijatelj.GetComponent<EnemyMove>().enemyOnBuilding = true;
             if (numForBuilding > 60 && numForBuilding <= 73)
             {
-                building1.GetComponent<OTSprite>().position = new Vector2(building1.GetComponent<OTSprite>().position.x + 700, building1.GetComponent<OTSprite>().position.y + building1.GetComponent<OTSprite>().size.y + enemyHeight);
+                neprijatelj.GetComponent<OTSprite>().position = new Vector2(neprijatelj.GetComponent<OTSprite>().position.x + 700, neprijatelj.GetComponent<OTSprite>().position.y + neprijatelj.GetComponent<OTSprite>().size.y + enemyHeight);
             }
             else
             {
-                building1.GetComponent<OTSprite>().position = new Vector2(building1.GetComponent<OTSprite>().position.x + 500, building1.GetComponent<OTSprite>().position.y + building1.GetComponent<OTSprite>().size.y + enemyHeight);
+                neprijatelj.GetComponent<OTSprite>().position = new Vector2(neprijatelj.GetComponent<OTSprite>().position.x + 500, neprijatelj.GetComponent<OTSprite>().position.y + neprijatelj.GetComponent<OTSprite>().size.y + enemyHeight);
             }
         }
 
@@ -375,15 +375,15 @@ public class EnemyRespawn : MonoBehaviour
              wouldCreateEnemy = Random.Range(0, 2);
             if (wouldCreateEnemy == 1)
             {
-                GameObject building1 = (GameObject)Instantiate(enemyProto, respawnPositionOne, Quaternion.identity);
-                building1.GetComponent<OTAnimatingSprite>().position = respawnPositionOne2d;
-                building1.GetComponent<EnemyMove>().animatioStrike = "EnemyOneStrike2";
-                building1.GetComponent<EnemyMove>().animationDie = "EnemyDie2";
-                building1.GetComponent<EnemyMove>().enabled = true;
-                building1.GetComponent<EnemyMove>().isNeedAnimationsMove = false;
-                building1.GetComponent<EnemyMove>().enemyOnBuilding = true;
-                building1.GetComponent<EnemyMove>().moveAnimationsCoefficientDie = -157;
-                building1.GetComponent<OTSprite>().position = new Vector2(building1.GetComponent<OTSprite>().position.x + 1300, building1.GetComponent<OTSprite>().position.y + building1.GetComponent<OTSprite>().size.y + enemyHeight);
+                GameObject neprijatelj = (GameObject)Instantiate(enemyProto, respawnPositionOne, Quaternion.identity);
+                neprijatelj.GetComponent<OTAnimatingSprite>().position = respawnPositionOne2d;
+                neprijatelj.GetComponent<EnemyMove>().animatioStrike = "EnemyOneStrike2";
+                neprijatelj.GetComponent<EnemyMove>().animationDie = "EnemyDie2";
+                neprijatelj.GetComponent<EnemyMove>().enabled = true;
+                neprijatelj.GetComponent<EnemyMove>().isNeedAnimationsMove = false;
+                neprijatelj.GetComponent<EnemyMove>().enemyOnBuilding = true;
+                neprijatelj.GetComponent<EnemyMove>().moveAnimationsCoefficientDie = -157;
+                neprijatelj.GetComponent<OTSprite>().position = new Vector2(neprijatelj.GetComponent<OTSprite>().position.x + 1300, neprijatelj.GetComponent<OTSprite>().position.y + neprijatelj.GetComponent<OTSprite>().size.y + enemyHeight);
             }
         }
 
@@ -625,31 +625,31 @@ public class EnemyRespawn : MonoBehaviour
     {
         if (currentScore < 150)
         {
-            maxSpawnPlayer = 2;            
+            maxSpawnEnemy = 2;            
         }
         else if(currentScore < 300)
         {
-            maxSpawnPlayer = 3;
+            maxSpawnEnemy = 3;
             Time.timeScale = 1.12f;            
         }
         else if (currentScore < 450)
         {
-            maxSpawnPlayer = 4;
+            maxSpawnEnemy = 4;
             Time.timeScale = 1.14f;
         }
         else if (currentScore < 600)
         {
-            maxSpawnPlayer = 5;
+            maxSpawnEnemy = 5;
             Time.timeScale = 1.16f;            
         }
         else if (currentScore < 750)
         {
-            maxSpawnPlayer = 6;
+            maxSpawnEnemy = 6;
             Time.timeScale = 1.18f;
         }
         else if (currentScore < 900)
         {
-            maxSpawnPlayer = 6;
+            maxSpawnEnemy = 6;
             Time.timeScale = 1.2f;
         }
         else if (currentScore < 1150)
@@ -680,11 +680,11 @@ public class EnemyRespawn : MonoBehaviour
         int MaxScore = PlayerPrefs.GetInt("localScore1", 0);
         if(MaxScore > 1500 && currentScore < 1000)
         {
-            maxSpawnPlayer = 3;           
+            maxSpawnEnemy = 3;           
         }
         if(MaxScore > 2500 && currentScore < 1500)
         {
-            maxSpawnPlayer = 4;           
+            maxSpawnEnemy = 4;           
         }
     }
 

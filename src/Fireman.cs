@@ -4,22 +4,22 @@ using System.Collections;
 public class Fireman : EnemyMove {
 
 	public OTAnimatingSprite fireman;
-	private float frames;
+	private float lastFireTime;
 	private float need = 0.7f;
 	// Use this for initialization
 	void Awake()
 	{
-		frames = Time.time;
+		lastFireTime = Time.time;
 	}
 	void LateUpdate () {
-		if(Time.time -frames >= need) {
+		if(Time.time -lastFireTime >= need) {
 			fire();
 		}
 	}
 
 	public void fire()
 	{
-		frames = Time.time;
+		lastFireTime = Time.time;
 		Debug.Log("Fire ");
 		fireman.GetComponent<OTAnimatingSprite>().animationFrameset = "EnemyFiremanSrike";
 		fireman.GetComponent<OTAnimatingSprite>().PlayOnce();
@@ -36,7 +36,7 @@ public class Fireman : EnemyMove {
 				i++;
 			}
 			
-			Debug.Log("Modul: " + frames%30);
+			Debug.Log("Modul: " + lastFireTime%30);
 			fireman.GetComponent<OTAnimatingSprite>().animationFrameset = "EnemyFiremanSrike";
 			fireman.GetComponent<OTAnimatingSprite>().PlayOnce();
 		}

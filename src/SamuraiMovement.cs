@@ -430,7 +430,7 @@ public class SamuraiMovement : MonoBehaviour {
 			}
 		}
 	}
-	public void shieldAvaliableTween(OTObject tween){
+	public void shieldAvaliableTween(OTObject obj){
 			shieldAvailable=true;
 	}
 	public IEnumerator shieldDurationsTimer(int time){
@@ -469,7 +469,7 @@ public class SamuraiMovement : MonoBehaviour {
 			}
 		}
 	}
-	public void zmajAvaliableTween(OTObject tween){
+	public void zmajAvaliableTween(OTObject obj){
 		zmajAvailable=true;
 	}
 	public IEnumerator zmajDurationsTimer(int time){
