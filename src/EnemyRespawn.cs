@@ -719,10 +719,11 @@ public class EnemyRespawn : MonoBehaviour
         }
 
         Debug.Log("todayHunt: " + PlayerPrefs.GetInt("todayHunt", 0) + "todayHuntNeeded: " + PlayerPrefs.GetInt("todayHuntNeeded", 100));
-        if (PlayerPrefs.GetInt("todayHuntNeededFinished", 0) == 0 && PlayerPrefs.GetInt("todayHuntNeeded", 200) <= PlayerPrefs.GetInt("todayHunt", 0))
+        if (PlayerPrefs.GetInt("todayHuntNeededFinished", 0) == 0 && PlayerPrefs.GetInt("todayHuntNeeded", 100) <= PlayerPrefs.GetInt("todayHunt", 0))
         {
-            PlayerPrefs.SetInt("todayHuntNeeded", PlayerPrefs.GetInt("todayHuntNeeded", 200) + 50);
+            PlayerPrefs.SetInt("todayHuntNeeded", PlayerPrefs.GetInt("todayHuntNeeded", 100) + 50);
             PlayerPrefs.SetInt("todayHuntNeededFinished", 1);
+            PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins", 0) + 100);
         }
     }
 

@@ -235,8 +235,8 @@ public class JobTests
 
     static readonly Lazy<(string, string)> Death = new Lazy<(string, string)>(() =>
     {
-        string prefs = NewPrefs(Known + "todayHunt=1\nkilledEnemies=4\n");
-        return (RunOn(prefs, ToGame + Repeat(Strike, 12) + "wait 25\nkey UpArrow\nwait 0.5\nshow\nshow gameOverPanel\nshow SamuraiHero\ntap contine\nshow gameOverPanel\n"), prefs);
+        string prefs = NewPrefs(Known + "todayHunt=99\nkilledEnemies=4\n");
+        return (RunOn(prefs, ToGame + Repeat(Strike, 12) + "wait 25\nkey UpArrow\nwait 0.5\nshow\nshow gameOverPanel\nshow SamuraiHero\n"), prefs);
     });
 
     [Fact]
@@ -249,7 +249,8 @@ public class JobTests
         Assert.Equal("" + score / 2, Last(output, "resumeNeed"));
         int kills = int.Parse(Last(output, "coinsInLevel")) / 3;
         Assert.True(kills > 0);
-        Assert.Equal(new[] { "" + (1 + kills), "" + (4 + kills) }, new[] { "todayHunt", "killedEnemies" }.Select(k => Pref(prefs, k)));
+        Assert.Equal(new[] { "" + (99 + kills), "" + (4 + kills), "1", "150", "100" },
+            new[] { "todayHunt", "killedEnemies", "todayHuntNeededFinished", "todayHuntNeeded", "coins" }.Select(k => Pref(prefs, k)));
         Assert.Contains("log: ads shown\nlog: USUB", output);
         // Hit to death in a jump over a building: the fall goes on onto its roof.
         string onRoof = Run(ToGame + Repeat("tap jumpInput\nwait 0.6\n", 24) + "tap jumpInput\nwait 0.4\nshow SamuraiHero\n", Known, "6");
@@ -259,8 +260,8 @@ public class JobTests
     [Fact]
     public void Job21ResumeAfterDeathOnlyWithEnoughCoins()
     {
-        // The death run has no coins: its tap on contine leaves the game-over panel up.
-        Assert.StartsWith("active True", Last(Death.Value.Item1, "gameOverPanel"));
+        // A death with no coins: the tap on contine leaves the game-over panel up.
+        Assert.StartsWith("active True", Last(Run(ToGame + "wait 25\ntap contine\nshow gameOverPanel\n", Known), "gameOverPanel"));
         string prefs = NewPrefs(Known + "coins=1000\n");
         string output = RunOn(prefs, ToGame + "wait 25\nshow\ntap contine\nshow gameOverPanel\nshow progressBarHealth\nshow\nwait 1\nshow\n");
         int price = int.Parse(Last(output, "resumeNeed"));
